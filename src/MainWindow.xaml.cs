@@ -13,9 +13,60 @@ using System.Reflection;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Install.Utils;
 using System.Xml.Serialization;
+using System.Diagnostics;
+using Launcher.Model;
+using Launcher.ViewModel;
+using LauncherGenerator;
 
 namespace Launcher
 {
+    public partial class LauncherWindow : ChromelessWindow
+    {
+        public static string currentVersion = Assembly.GetEntryAssembly().GetName().Version.ToString();
+        public static string latestVersion = string.Empty;
+        public static string utmCompaignURL = "?utm_source=launcher&utm_medium=desktop&utm_campaign=launcher";
+        /// <summary>
+        /// The first command-line argument, such as "Windows" or "File Formats".
+        /// </summary>
+        public static string platformName = Environment.GetCommandLineArgs().Length > 1 ? Environment.GetCommandLineArgs()[1] : string.Empty;
+
+        public LauncherWindow()
+        {
+            InitializeComponent();
+            PlatformViewModel viewModel = new PlatformViewModel();
+            viewModel.GetProductInfo();
+            products.ItemsSource = viewModel.collectionOfProducts.Product;
+        }
+
+        private void downloadBtn_Click(object sender, RoutedEventArgs e)
+        {
+            Helper.LaunchURL(((PlatformInfo)((Button)sender).DataContext).DownloadLink, utmCompaignURL);
+        }
+        private void learnMoreBtn_Click(object sender, RoutedEventArgs e)
+        {
+            Helper.LaunchURL(((PlatformInfo)((Button)sender).DataContext).FTLink, utmCompaignURL);
+        }
+        private void launchBtn_Click(object sender, RoutedEventArgs e)
+        {
+            Process.Start(Assembly.GetEntryAssembly().Location, "\"" + ((PlatformInfo)((Button)sender).DataContext).RegistryEntry + "\"");
+        }
+        private void updatesBtn_Click(object sender, RoutedEventArgs e)
+        {
+            new UpdatesView(platformName, Title).Show();
+        }
+        private void recommendedBtn_Click(object sender, RoutedEventArgs e)
+        {
+            PlatformInfo ownPlatform;
+            Product ownProduct = Helper.FindProduct(platformName, out ownPlatform);
+            Platform platform = new Platform { Name = ownPlatform == null ? platformName : ownPlatform.Name };
+            Edition edition = new Edition { Name = ownProduct == null ? string.Empty : ownProduct.PlatformGroup, SelectedPlatform = platform };
+            PopupWindow popup = new PopupWindow(Title, platformName) { Owner = this };
+            popup.CheckPlatforms(edition, platform);
+            popup.SetColor(edition, platform);
+            popup.ShowDialog();
+        }
+    }
+
     public partial class UpdatesView : ChromelessWindow
     {
         Thread thread;
