@@ -49,6 +49,7 @@ namespace Launcher
             // every handler.
             samplePath =EssentialStudio.CurrentVersion.SamplesPath;
             appTitle = title;
+            platform = platformName;
             InitializeComponent();
             Title = appTitle;
 
@@ -142,7 +143,7 @@ namespace Launcher
             // are not visible leave the alternation where it was.
             for (int i = 0; i < this.AllPanels.Children.Count; i++)
             {
-                System.Windows.Controls.StackPanel panel = this.AllPanels.Children[i] as System.Windows.Controls.StackPanel;
+                System.Windows.Controls.Panel panel = this.AllPanels.Children[i] as System.Windows.Controls.Panel;
                 if (panel.Visibility == Visibility.Visible && !color)
                 {
                     System.Windows.Media.Color clr = (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#FFF7F7F7");
@@ -350,7 +351,6 @@ namespace Launcher
                     }
                     else
                     {
-                        this.popUpWindow.Height = this.popUpWindow.Height + 25;
                         this.NetCore21CtLB.Visibility = Visibility.Visible;
                         this.popUpWindow.Height = this.popUpWindow.Height + 25;
                     }
