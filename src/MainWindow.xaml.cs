@@ -13,6 +13,7 @@ using System.Reflection;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Install.Utils;
 using System.Xml.Serialization;
+using System.Configuration;
 using System.Diagnostics;
 using Launcher.Model;
 using Launcher.ViewModel;
@@ -370,7 +371,7 @@ namespace Launcher
                     platformShortName = platform.ToLower();
                 }
                 {
-                    string httpReqUrl = "https://install.vendor.example/checkforupdates/v2/" + platformShortName + "/" + currentVersion;
+                    string httpReqUrl = ConfigurationManager.AppSettings["apiBaseUri"] + "checkforupdates/v2/" + platformShortName + "/" + currentVersion;
                     var request = (HttpWebRequest)WebRequest.Create(httpReqUrl);
                     // Non-success HTTP status codes surface as a WebException and take the catch
                     // path.
