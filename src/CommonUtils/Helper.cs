@@ -13,7 +13,8 @@ namespace Launcher.CommonUtils
     public static class Helper
     {
         /// <summary>
-        /// Reads the product list embedded in the assembly.
+        /// Reads the product list embedded in the assembly. The name must equal the manifest
+        /// resource name: otherwise the stream is null and Deserialize throws.
         /// </summary>
         public static Products GetProducts()
         {

@@ -21,13 +21,8 @@ namespace Launcher.ViewModel
         {
             try
             {
-                // Must equal the manifest resource name. If it does not match, the stream is null,
-                // Deserialize throws, and the error is logged below.
-                string thisExe = "Launcher.CommonUtils.ProductList.xml";
-                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                System.IO.Stream createFileStream = assembly.GetManifestResourceStream(thisExe);
-                XmlSerializer serializer = new XmlSerializer(typeof(Products));
-                collectionOfProducts = (Products)serializer.Deserialize(createFileStream);
+                // A product list that can't be read throws, and the error is logged below.
+                collectionOfProducts = Helper.GetProducts();
                 //Read the product .xml file
                 #region DeserializingXML
 
