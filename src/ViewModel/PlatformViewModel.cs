@@ -63,6 +63,11 @@ namespace Launcher.ViewModel
                                 if (collectionOfProducts.Product[j].Platform.Count.Equals(0))
                                 {
                                     collectionOfProducts.Product.Remove(collectionOfProducts.Product[j]);
+                                    // The next group takes index j; when none follows, the list is built.
+                                    if (j.Equals(collectionOfProducts.Product.Count))
+                                    {
+                                        return;
+                                    }
                                 }
                                 isAlreadyFound = true;
                             }
