@@ -161,17 +161,18 @@ namespace Launcher
                                                                                                 this.pictureBoxLoading.IsBusy = true;
                                                                                             }));
                         // A failed request is logged inside CheckForUpdates and returns a result
-                        // with a null LatestVersion, so it is shown as "No updates available.".
+                        // with a null LatestVersion, so it is shown as the error message.
                         UpdaterResult result = CheckForUpdate.CheckForUpdates(platformName, currentVersion);
                         // Stored statically so that later windows reuse it (see the constructor).
                         LauncherWindow.latestVersion = result.LatestVersion;
                         message = result.Message;
-                        // An empty or null LatestVersion means the current version is the newest.
+                        // An empty LatestVersion without an "Invalid" message means the current
+                        // version is the newest.
                         if (!string.IsNullOrEmpty(LauncherWindow.latestVersion))
                         {
                             CheckForUpdateVisibilityPanel("A new version v" + LauncherWindow.latestVersion + " is now available.");
                         }
-                        else if (string.IsNullOrEmpty(LauncherWindow.latestVersion))
+                        else if (LauncherWindow.latestVersion != null && !message.Contains("Invalid"))
                         {
                             CheckForNoUpdateVisibilityPanel("No updates available.");
                         }
@@ -375,11 +376,14 @@ namespace Launcher
                     var request = (HttpWebRequest)WebRequest.Create(httpReqUrl);
                     // Non-success HTTP status codes surface as a WebException and take the catch
                     // path.
-                    var response = (HttpWebResponse)request.GetResponse();
-                    var jsonContent = new StreamReader(response.GetResponseStream()).ReadToEnd();
-                    JObject Json = JObject.Parse(jsonContent);
+                    using (var response = (HttpWebResponse)request.GetResponse())
+                    using (var reader = new StreamReader(response.GetResponseStream()))
+                    {
+                        var jsonContent = reader.ReadToEnd();
+                        JObject Json = JObject.Parse(jsonContent);
 
-                    result = new UpdaterResult(Json.ToString());
+                        result = new UpdaterResult(Json.ToString());
+                    }
                 }
 
             }
