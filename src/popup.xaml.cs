@@ -620,6 +620,7 @@ namespace Launcher
                     process.Start();
                     // This blocks the UI thread until the scan process exits.
                     process.WaitForExit();
+                    process.Dispose();
                     this.MessageBoxShow("Please restart the " + appTitle + " to refresh the currently installed recommended software list.", appTitle, "OK");
                 }
                     
