@@ -12,11 +12,6 @@ namespace Launcher
     /// <summary>
     /// Interaction logic for PopupWindow.xaml
     /// </summary>
-    using System = global::System;
-
-    /// <summary>
-    ///     Represents class for pop up window
-    /// </summary>
     public partial class PopupWindow
     {
         private Edition SelectedEdition;
@@ -597,7 +592,6 @@ namespace Launcher
         private void ReCheck(object sender, RoutedEventArgs e)
         {
             string StudioPath = EssentialStudio.CurrentVersion.StudioPath;
-            bool IsMinimalInstall = EssentialStudio.IsMinimalInstall();
             try {
                 // The window closes before the scan starts, so it never shows results from this
                 // run. The message asks for a restart to refresh the list instead.

@@ -24,11 +24,6 @@ namespace Syncfusion.Install.Utils
     public static class EssentialStudio
     {
         public static StudioVersion CurrentVersion { get; } = new StudioVersion();
-
-        public static bool IsMinimalInstall()
-        {
-            return false;
-        }
     }
 
     public static class OS
