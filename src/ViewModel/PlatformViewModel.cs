@@ -56,10 +56,10 @@ namespace Launcher.ViewModel
                         {
                             // Drops the running launcher's own platform from the group once,
                             // before any installation state is set.
-                            var productIndex1 = collectionOfProducts.Product[j].Platform.FindIndex(x => x.RegistryEntry.ToUpperInvariant().Equals(currentPlatform.ToUpperInvariant()));
-                            if (productIndex1 >= 0 && collectionOfProducts.Product[j].Platform.Count > productIndex1)
+                            var platformIndex = collectionOfProducts.Product[j].Platform.FindIndex(x => x.RegistryEntry.ToUpperInvariant().Equals(currentPlatform.ToUpperInvariant()));
+                            if (platformIndex >= 0 && collectionOfProducts.Product[j].Platform.Count > platformIndex)
                             {
-                                collectionOfProducts.Product[j].Platform.Remove(collectionOfProducts.Product[j].Platform[productIndex1]);
+                                collectionOfProducts.Product[j].Platform.Remove(collectionOfProducts.Product[j].Platform[platformIndex]);
                                 if (collectionOfProducts.Product[j].Platform.Count.Equals(0))
                                 {
                                     collectionOfProducts.Product.Remove(collectionOfProducts.Product[j]);
@@ -88,8 +88,6 @@ namespace Launcher.ViewModel
                             originalDownLoadLink = originalLink + collectionOfProducts.Product[j].Platform[k].ShortName + "/" + currentVersion + "/";
                         }
                         collectionOfProducts.Product[j].Platform[k].DownloadLink = originalDownLoadLink;
-                        string originalFTlink = collectionOfProducts.Product[j].Platform[k].FTLink;
-                        collectionOfProducts.Product[j].Platform[k].FTLink = originalFTlink;
                         //latest version
                         UpdaterResult result = CheckForUpdate.CheckForUpdates(collectionOfProducts.Product[j].Platform[k].RegistryEntry, currentVersion);
                         string latestVersion = result.LatestVersion;
@@ -107,9 +105,9 @@ namespace Launcher.ViewModel
                         {
                             if (collectionOfProducts.Product[j].Platform[m].IsInstalled.Equals("True"))
                             {
-                                var removedProduct = collectionOfProducts.Product[j].Platform[m];
-                                collectionOfProducts.Product[j].Platform.Remove(removedProduct);
-                                collectionOfProducts.Product[j].Platform.Insert(0, removedProduct);
+                                var installedPlatform = collectionOfProducts.Product[j].Platform[m];
+                                collectionOfProducts.Product[j].Platform.Remove(installedPlatform);
+                                collectionOfProducts.Product[j].Platform.Insert(0, installedPlatform);
                             }
                         }
                     }
