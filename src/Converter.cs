@@ -23,10 +23,10 @@ namespace Launcher
                 if (value != null && value != (object)string.Empty)
                 {
                     string name = latestInfo.Name;
-                    string native = latestInfo.CurrentVersion;
+                    string version = latestInfo.CurrentVersion;
                     // Exact, case-sensitive match; a null Name throws and falls back. Name "X"
                     // with version "1.2" gives "...Essential Studio for X v1.2 setup".
-                    string info = name.Equals("Flutter") ? "Click to get Syncfusion " + name + " packages" : "Click to download the Syncfusion Essential Studio for " + name + " v" + native + " setup";
+                    string info = name.Equals("Flutter") ? "Click to get Syncfusion " + name + " packages" : "Click to download the Syncfusion Essential Studio for " + name + " v" + version + " setup";
                     return info;
                 }
             }
@@ -92,10 +92,10 @@ namespace Launcher
         {
             try
             {
-                dynamic name = value;
+                dynamic latestInfo = value;
                 if (value != null && value != (object)string.Empty)
                 {
-                    string productName = name.Name;
+                    string productName = latestInfo.Name;
                     // "Download" is also the fallback, so only the exact "Flutter" name changes
                     // the caption.
                     var info = productName.Equals("Flutter") ? "Get Packages" : "Download";
@@ -131,9 +131,9 @@ namespace Launcher
                 if (value != null && value != (object)string.Empty)
                 {
                     string name = latestInfo.Name;
-                    string native = latestInfo.CurrentVersion;
+                    string version = latestInfo.CurrentVersion;
                     // Unlike the other converters, this one gives no product its own wording.
-                    return ("Click to launch the Syncfusion Essential Studio for " + name + " v" + native + " control panel");
+                    return ("Click to launch the Syncfusion Essential Studio for " + name + " v" + version + " control panel");
                 }
             }
             catch
