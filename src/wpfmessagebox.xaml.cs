@@ -31,12 +31,10 @@ namespace Launcher
         }
         private void Window_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            Point point;
-            Point positionY = Mouse.GetPosition(sender as Window);
-            point = new Point((int)positionY.X, (int)Mouse.GetPosition(sender as Window).Y);
+            Point point = Mouse.GetPosition(sender as Window);
             // Dragging is allowed only in the top 30 pixels, which is the height of the title row
             // in the XAML.
-            if (point.Y <= 30)
+            if ((int)point.Y <= 30)
             {
                 DragMove();
             }
