@@ -14,44 +14,44 @@ namespace InstallInfoGenerator
             {
                 XmlNode node;
                 string fileName = "InstallInfo.xml";
-                XmlDocument XMlDoc = new XmlDocument();
-                XMlDoc.XmlResolver = null;
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.XmlResolver = null;
                 // A missing or malformed file throws to the caller here, unlogged; the relative
                 // name resolves against the current directory.
-                XMlDoc.Load(fileName);
+                xmlDoc.Load(fileName);
                 try
                 {
                     // A missing tag or child leaves a null node; the resulting exception is caught
                     // and logged.
-                    node = XMlDoc.GetElementsByTagName(tagname)[0];
+                    node = xmlDoc.GetElementsByTagName(tagname)[0];
                     if (child.Equals(""))
                     {
                         node.InnerText = nodeValue;
                     }
                     else
                     {
-                        XmlNodeList nodes = XMlDoc.SelectNodes("//" + tagname);
+                        XmlNodeList nodes = xmlDoc.SelectNodes("//" + tagname);
                         if (nodes.Count > 0)
                         {
                             nodes[0][child].InnerText = nodeValue;
                         }
                     }
                 }
-                catch (Exception exA)
+                catch (Exception ex)
                 {
                     if (File.Exists("InstallInfo.log"))
                     {
                         File.AppendAllText("InstallInfo.log", "\r\n\r\nDate Time : " + DateTime.Now.ToString()
-                            + "\r\n\r\nError Details : " + exA.Message.ToString() + "\r\n\r\n" + new string('*', 65));
+                            + "\r\n\r\nError Details : " + ex.Message.ToString() + "\r\n\r\n" + new string('*', 65));
                     }
                     else
                     {
                         File.WriteAllText("InstallInfo.log", "Date Time : " + DateTime.Now.ToString() + "\r\n\r\nError Details : "
-                            + exA.Message.ToString() + "\r\n\r\n" + new string('*', 65));
+                            + ex.Message.ToString() + "\r\n\r\n" + new string('*', 65));
                     }
                 }
                 // Saves even after a logged failure, rewriting the file with nothing changed.
-                XMlDoc.Save(fileName);
+                xmlDoc.Save(fileName);
             }
         }
     }
