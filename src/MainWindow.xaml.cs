@@ -380,9 +380,8 @@ namespace Launcher
                     using (var reader = new StreamReader(response.GetResponseStream()))
                     {
                         var jsonContent = reader.ReadToEnd();
-                        JObject Json = JObject.Parse(jsonContent);
 
-                        result = new UpdaterResult(Json.ToString());
+                        result = new UpdaterResult(jsonContent);
                     }
                 }
 
