@@ -115,12 +115,12 @@ namespace Launcher
             // TryGetValue sets the out value to null when the key is missing, which is why
             // "studio" is assigned again below.
             var platformKeys = Helper.GetKeyPlatforms(currentVersion);
-            string platformName = "studio";
-            if (!platformKeys.TryGetValue(this.platformName, out platformName))
+            string platformKey = "studio";
+            if (!platformKeys.TryGetValue(platformName, out platformKey))
             {
-                platformName = "studio";
+                platformKey = "studio";
             }
-            Helper.LaunchURL("https://www.vendor.example/account/downloads/" + platformName + "/" + latestVersion, LauncherWindow.utmCompaignURL);
+            Helper.LaunchURL("https://www.vendor.example/account/downloads/" + platformKey + "/" + latestVersion, LauncherWindow.utmCompaignURL);
         }
         private void releaseNotesBtn_Click(object sender, RoutedEventArgs e)
         {
