@@ -25,7 +25,7 @@ namespace Launcher
     {
         public static string currentVersion = Assembly.GetEntryAssembly().GetName().Version.ToString();
         public static string latestVersion = string.Empty;
-        public static string utmCompaignURL = "?utm_source=launcher&utm_medium=desktop&utm_campaign=launcher";
+        public static string utmCampaignURL = "?utm_source=launcher&utm_medium=desktop&utm_campaign=launcher";
         /// <summary>
         /// The first command-line argument, such as "Windows" or "File Formats".
         /// </summary>
@@ -41,11 +41,11 @@ namespace Launcher
 
         private void downloadBtn_Click(object sender, RoutedEventArgs e)
         {
-            Helper.LaunchURL(((PlatformInfo)((Button)sender).DataContext).DownloadLink, utmCompaignURL);
+            Helper.LaunchURL(((PlatformInfo)((Button)sender).DataContext).DownloadLink, utmCampaignURL);
         }
         private void learnMoreBtn_Click(object sender, RoutedEventArgs e)
         {
-            Helper.LaunchURL(((PlatformInfo)((Button)sender).DataContext).FTLink, utmCompaignURL);
+            Helper.LaunchURL(((PlatformInfo)((Button)sender).DataContext).FTLink, utmCampaignURL);
         }
         private void launchBtn_Click(object sender, RoutedEventArgs e)
         {
@@ -120,11 +120,11 @@ namespace Launcher
             {
                 platformKey = "studio";
             }
-            Helper.LaunchURL("https://www.vendor.example/account/downloads/" + platformKey + "/" + latestVersion, LauncherWindow.utmCompaignURL);
+            Helper.LaunchURL("https://www.vendor.example/account/downloads/" + platformKey + "/" + latestVersion, LauncherWindow.utmCampaignURL);
         }
         private void releaseNotesBtn_Click(object sender, RoutedEventArgs e)
         {
-            Helper.LaunchURL("https://help.vendor.example/common/essential-studio/release-notes/v" + LauncherWindow.latestVersion, LauncherWindow.utmCompaignURL);
+            Helper.LaunchURL("https://help.vendor.example/common/essential-studio/release-notes/v" + LauncherWindow.latestVersion, LauncherWindow.utmCampaignURL);
         }
         #endregion
 
@@ -133,7 +133,7 @@ namespace Launcher
         /// not read.
         /// </summary>
         [DllImport("wininet.dll")]
-        private extern static bool InternetGetConnectedState(out int Description, int ReserverdValue);
+        private extern static bool InternetGetConnectedState(out int Description, int ReservedValue);
         /// <summary>
         /// Queries the update service on a worker thread. Every UI change goes through
         /// Dispatcher.BeginInvoke, because WPF controls may only be touched on the thread that
